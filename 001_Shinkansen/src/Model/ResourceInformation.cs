@@ -20,7 +20,8 @@ namespace Shinkansen.Model
         {
             // A missing 't' key or a bad token fails here, before any file is read.
             var qs = new QueryString(queryString);
-            var encToken = qs["t"];
+            string encToken;
+            qs.TryGetValue("t", out encToken);
 
             if (String.IsNullOrEmpty(encToken))
                 throw new InvalidOperationException("Missing encrypted token of the resource.");

@@ -1,0 +1,15 @@
+namespace Shinkansen.Support
+{
+    /// <summary>
+    /// Represents an engine for crunching JavaScript resources.
+    /// </summary>
+    public interface IJsCruncher
+    {
+        /// <summary>
+        /// Executes crunching of the specified content.
+        /// </summary>
+        /// <param name="content">The content that is to be crunched.</param>
+        /// <returns>Crunched content.</returns>
+        byte[] Process(byte[] content);
+    }
+}

@@ -1,0 +1,2 @@
+// Second example script, joined after a.js when combined.
+var answer = greet( "world" );

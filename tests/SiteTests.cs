@@ -40,6 +40,21 @@ namespace Shinkansen.Tests
         }
 
         [Fact]
+        public void EachResponseIsLabelledAsItsBody()
+        {
+            string url = Urls(Get("/WebForms.aspx").Text, "href").Single();
+
+            var plain = Get(url);
+            var gzip = Get(url, "gzip");
+
+            Assert.Null(plain.Headers["Content-Encoding"]);
+            Assert.StartsWith("body{", plain.Text);
+            Assert.Equal("gzip", gzip.Headers["Content-Encoding"]);
+            var body = new GZipStream(new MemoryStream(gzip.Body), CompressionMode.Decompress);
+            Assert.Equal(plain.Body, HttpCompressorTests.Decompress(body));
+        }
+
+        [Fact]
         public void WebFormsPageCombinesTheFilesIntoOneTagPerType()
         {
             string page = Get("/WebForms.aspx").Text;

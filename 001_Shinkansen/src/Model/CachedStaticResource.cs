@@ -29,8 +29,9 @@ namespace Shinkansen.Model
         public byte[] GetContent()
         {
             // The re-encrypted token is the cache key; it is stable because the IV is derived from
-            // the plaintext.
-            string cached = _ri.OriginalToken;
+            // the plaintext. Clients that take compressed content get a variant of their own.
+            string cached = _ri.OriginalToken +
+                (CompressedStaticResource.IsAcceptedBy(HttpContext.Current.Request) ? "|z" : "");
             var webCache = HttpRuntime.Cache;
 
             var result = (byte[])webCache[cached];
@@ -47,8 +48,7 @@ namespace Shinkansen.Model
                     {
                         result = _resource.GetContent();
 
-                        // Sliding one-hour expiry; content built for the first caller, compressed
-                        // or not, is then served to every later caller of that token.
+                        // Sliding one-hour expiry.
                         webCache.Insert(cached,
                                         result,
                                         null,

@@ -30,18 +30,24 @@ namespace Shinkansen.Model
         public byte[] GetContent()
         {
             byte[] content = _resource.GetContent();
-            // Any non-empty Accept-Encoding value counts as support; the token's mode decides the
-            // algorithm.
-            bool acceptsCompressedContent =
-                !String.IsNullOrEmpty(
-                    HttpContext.Current.Request.Headers["Accept-Encoding"]);
-            // Content-Encoding is set from the token alone, whether or not this branch runs.
-            if (acceptsCompressedContent && _ri.Compress)
+            // The token's mode decides the algorithm; HeaderSetup labels the body by the same test.
+            if (IsAcceptedBy(HttpContext.Current.Request) && _ri.Compress)
             {
                 var compressor = new HttpCompressor(_ri.CompressionMode);
                 content = compressor.Compress(content);
             }
             return content;
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the client of the request takes compressed content:
+        /// any non-empty Accept-Encoding value counts as support.
+        /// </summary>
+        /// <param name="request">The request.</param>
+        /// <returns><c>true</c> if the content of the response is compressed; otherwise, <c>false</c>.</returns>
+        public static bool IsAcceptedBy(HttpRequest request)
+        {
+            return !String.IsNullOrEmpty(request.Headers["Accept-Encoding"]);
         }
     }
 }

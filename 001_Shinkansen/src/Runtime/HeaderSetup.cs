@@ -76,7 +76,11 @@ namespace Shinkansen.Runtime
         /// </summary>
         public void SetContentEncodingHeader()
         {
-            // Mirrors the token, so it must agree with what CompressedStaticResource did.
+            // Labels the body as CompressedStaticResource built it: plain for a client that takes
+            // no compressed content.
+            if (!CompressedStaticResource.IsAcceptedBy(_context.Request))
+                return;
+
             switch (_resourceInfo.CompressionMode)
             {
                 case HttpCompressionMode.None:

@@ -23,6 +23,15 @@ namespace Shinkansen.Tests
         }
 
         [Fact]
+        public void CompressedTextDecompressesToTheText()
+        {
+            string gzip = new HttpCompressor(HttpCompressionMode.GZip).Compress("body { margin: 0; }");
+
+            var stream = new GZipStream(new MemoryStream(Convert.FromBase64String(gzip)), CompressionMode.Decompress);
+            Assert.Equal("body { margin: 0; }", Encoding.UTF8.GetString(Decompress(stream)));
+        }
+
+        [Fact]
         public void NoneIsRefused()
         {
             Assert.Throws<InvalidOperationException>(

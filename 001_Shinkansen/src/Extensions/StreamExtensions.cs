@@ -31,8 +31,8 @@ namespace Shinkansen.Extensions
         /// <param name="dest">The destination stream.</param>
         public static void CopyTo(this MemoryStream src, Stream dest)
         {
-            // Reads the whole buffer; GetBuffer throws when the stream's buffer is not exposed.
-            dest.Write(src.GetBuffer(), (int)src.Position, (int)(src.Length - src.Position));
+            // ToArray, unlike GetBuffer, also reads a stream whose buffer is not exposed.
+            dest.Write(src.ToArray(), (int)src.Position, (int)(src.Length - src.Position));
         }
 
         /// <summary>
@@ -42,7 +42,8 @@ namespace Shinkansen.Extensions
         /// <param name="dest">The destination <see cref="MemoryStream" />.</param>
         public static void CopyTo(this Stream src, MemoryStream dest)
         {
-            if (src.CanSeek)
+            // A destination whose buffer is not exposed is written through Write instead.
+            if (src.CanSeek && dest.TryGetBuffer(out ArraySegment<byte> _))
             {
                 int position = (int)dest.Position;
                 int end = (int)(src.Length - src.Position) + position;
@@ -52,6 +53,7 @@ namespace Shinkansen.Extensions
                     // Reads straight into dest's buffer after SetLength has grown it.
                     position += src.Read(dest.GetBuffer(), position, end - position);
                 }
+                dest.Position = end;
             }
             else
             {

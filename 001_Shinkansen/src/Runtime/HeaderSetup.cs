@@ -48,7 +48,7 @@ namespace Shinkansen.Runtime
                     break;
                 case ResourceType.Image:
                     // The type comes from the first path's extension, e.g. "a.png" gives
-                    // "image/png"; "jpg" gives "image/jpg".
+                    // "image/png"; "jpg" gives "image/jpeg" and "svg" "image/svg+xml".
                     contentType = GetImageMimeType(_resourceInfo.Paths);
                     break;
                 default:
@@ -67,6 +67,10 @@ namespace Shinkansen.Runtime
                 throw new InvalidOperationException("No image path specified.");
 
             var ext = Path.GetExtension(name).Trim('.');
+            if (ext == "jpg")
+                ext = "jpeg";
+            else if (ext == "svg")
+                ext = "svg+xml";
 
             return String.Format("image/{0}", ext);
         }

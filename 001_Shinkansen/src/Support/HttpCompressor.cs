@@ -47,15 +47,13 @@ namespace Shinkansen.Support
         /// Compresses the specified content.
         /// </summary>
         /// <param name="content">The content that is to be compressed.</param>
-        /// <returns>The compressed content.</returns>
+        /// <returns>The compressed content, as Base64.</returns>
         public string Compress(string content)
         {
             byte[] contentAsBytes = Encoding.UTF8.GetBytes(content);
             byte[] result = Compress(contentAsBytes);
 
-            // Compressed bytes are not valid UTF-8, so this string cannot be turned back into the
-            // same bytes.
-            return Encoding.UTF8.GetString(result);
+            return Convert.ToBase64String(result);
         }
 
         private Stream CreateCompressionStream(Stream stream)

@@ -44,15 +44,15 @@ namespace Shinkansen.Mvc
 
             // collect the JavaScript tags
             var markup = new StringBuilder();
-            Action<string> mc = tag => markup.Append(tag);
+            Action<string> collectJavaScriptTag = tag => markup.Append(tag);
 
             // collect the CSS tags
-            Action<string> ms = tag => markup.Append(tag);
+            Action<string> collectCssTag = tag => markup.Append(tag);
 
             // JavaScript runs first, so all script tags precede the stylesheet tags in the shared
             // buffer.
-            new JavaScriptTagBuilder(options, javaScriptIncludes, mc).Run();
-            new CssTagBuilder(options, cssIncludes, ms).Run();
+            new JavaScriptTagBuilder(options, javaScriptIncludes, collectJavaScriptTag).Run();
+            new CssTagBuilder(options, cssIncludes, collectCssTag).Run();
 
             // Wrapped as MvcHtmlString so Razor emits the markup without HTML-encoding it again.
             return new MvcHtmlString(markup.ToString());

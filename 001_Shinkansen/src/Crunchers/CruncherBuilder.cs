@@ -15,7 +15,7 @@ namespace Shinkansen.Crunchers
         /// </summary>
         private static readonly CruncherBuilder _instance = new CruncherBuilder();
         private Func<Support.ICssCruncher> _cssCruncherFactory;
-        private Func<Support.IJsCruncher> _jssCruncherFactory;
+        private Func<Support.IJsCruncher> _jsCruncherFactory;
         #endregion Private Fields
 
         #region Public Properties
@@ -55,7 +55,7 @@ namespace Shinkansen.Crunchers
         {
             // Default factories build a new cruncher on each Get call.
             _cssCruncherFactory = () => new MicrosoftCssCruncher();
-            _jssCruncherFactory = () => new MicrosoftJsCruncher();
+            _jsCruncherFactory = () => new MicrosoftJsCruncher();
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Shinkansen.Crunchers
         /// <returns>An instance of <see cref="IJsCruncher" /></returns>
         public Support.IJsCruncher GetJsCruncher()
         {
-            return _jssCruncherFactory();
+            return _jsCruncherFactory();
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Shinkansen.Crunchers
                 throw new ArgumentNullException("jsCruncher");
 
             // Same as the CSS setter: one instance handles all requests until Reset.
-            _jssCruncherFactory = () => jsCruncher;
+            _jsCruncherFactory = () => jsCruncher;
         }
         #endregion
     }

@@ -9,7 +9,7 @@ namespace Shinkansen.Model
     /// </summary>
     public class CachedStaticResource : IStaticResource
     {
-        private static readonly object _sycnRoot = new object();
+        private static readonly object _syncRoot = new object();
         private readonly IStaticResource _resource;
         private readonly ResourceInformation _ri;
 
@@ -30,26 +30,26 @@ namespace Shinkansen.Model
         {
             // The re-encrypted token is the cache key; it is stable because the IV is derived from
             // the plaintext. Clients that take compressed content get a variant of their own.
-            string cached = _ri.OriginalToken +
+            string cacheKey = _ri.OriginalToken +
                 (CompressedStaticResource.IsAcceptedBy(HttpContext.Current.Request) ? "|z" : "");
             var webCache = HttpRuntime.Cache;
 
-            var result = (byte[])webCache[cached];
+            var result = (byte[])webCache[cacheKey];
 
             if (result == null)
             {
                 // Double-checked lock: the second read stops parallel misses from rebuilding the
                 // same content; one static lock serialises all misses.
-                lock (_sycnRoot)
+                lock (_syncRoot)
                 {
-                    result = (byte[])webCache[cached];
+                    result = (byte[])webCache[cacheKey];
 
                     if (result == null)
                     {
                         result = _resource.GetContent();
 
                         // Sliding one-hour expiry.
-                        webCache.Insert(cached,
+                        webCache.Insert(cacheKey,
                                         result,
                                         null,
                                         Cache.NoAbsoluteExpiration,

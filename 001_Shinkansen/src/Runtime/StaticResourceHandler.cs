@@ -25,7 +25,7 @@ namespace Shinkansen.Runtime
 
             var cruncherBuilder = CruncherBuilder.Current;
             ICssCruncher cssCruncher = cruncherBuilder.GetCssCruncher();
-            IJsCruncher jssCruncher = cruncherBuilder.GetJsCruncher();
+            IJsCruncher jsCruncher = cruncherBuilder.GetJsCruncher();
 
             // Order matters: files are read, then crunched, then compressed, then cached, so the
             // cache holds the final bytes.
@@ -34,7 +34,7 @@ namespace Shinkansen.Runtime
                                 // Retrieve the content of the static resource
                                 new CrunchedStaticResource(
                                         new StaticResource(ri), 
-                                        jssCruncher, 
+                                        jsCruncher, 
                                         cssCruncher,
                                         ri), ri), ri);
 

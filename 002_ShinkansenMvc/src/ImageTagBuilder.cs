@@ -1,6 +1,7 @@
 using System;
 using System.Web.Mvc;
 using System.Web.Routing;
+using Shinkansen.Core;
 using Shinkansen.Model;
 using Shinkansen.Runtime;
 using Shinkansen.UI;
@@ -40,7 +41,7 @@ namespace Shinkansen.Mvc
 
             // The encrypted query string travels as a single "t" parameter to the resource handler
             // path, so the image address carries no readable parameters.
-            var src = string.Format("{0}?{1}={2}", PathToAxd, "t", qs);
+            var src = string.Format("{0}?{1}={2}", PathToAxd, Tokens.SecureToken, qs);
 
             tag.MergeAttribute("src", src);
             tag.MergeAttribute("alt", _image.AltText);

@@ -1,3 +1,4 @@
+using Shinkansen.Core;
 using Shinkansen.Model;
 using Shinkansen.Runtime;
 
@@ -21,7 +22,7 @@ namespace Shinkansen.Mvc
 
             // Set after the inner builder runs, so "ft" always ends up as "i" even if the inner
             // builder wrote it.
-            queryString["ft"] = "i";
+            queryString[Tokens.FileType] = Tokens.Image;
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Shinkansen.Core;
 using Shinkansen.Runtime;
 using Shinkansen.Support;
 using Shinkansen.Web.UI.WebControls;
@@ -67,8 +68,8 @@ namespace Shinkansen.Model
 
             // Only 'p' is read back by the handler; 'd' exists so the token changes when a file
             // changes.
-            queryString["p"] = strPaths;
-            queryString["d"] = hash;
+            queryString[Tokens.Path] = strPaths;
+            queryString[Tokens.Timestamp] = hash;
         }
     }
 }

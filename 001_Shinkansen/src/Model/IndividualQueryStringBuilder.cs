@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Shinkansen.Core;
 using Shinkansen.Runtime;
 using Shinkansen.Support;
 using Shinkansen.Web.UI.WebControls;
@@ -45,8 +46,8 @@ namespace Shinkansen.Model
             // one-year caching headers rely on.
             string hash = crypt.GenerateMD5Hash(timestamp);
 
-            queryString["p"] = absPath;
-            queryString["d"] = hash;
+            queryString[Tokens.Path] = absPath;
+            queryString[Tokens.Timestamp] = hash;
         }
     }
 }

@@ -1,3 +1,4 @@
+using Shinkansen.Core;
 using Shinkansen.Runtime;
 
 namespace Shinkansen.Model
@@ -28,7 +29,7 @@ namespace Shinkansen.Model
             // The inner builder runs first, then the type is set; 'ft' must be present or
             // ResourceInformation.ResourceType throws.
             _builder.ConstructQueryString(queryString);
-            queryString["ft"] = "c";
+            queryString[Tokens.FileType] = Tokens.Css;
         }
     }
 }

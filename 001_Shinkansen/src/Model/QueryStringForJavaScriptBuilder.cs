@@ -1,3 +1,4 @@
+using Shinkansen.Core;
 using Shinkansen.Runtime;
 
 namespace Shinkansen.Model
@@ -28,7 +29,7 @@ namespace Shinkansen.Model
             // Marks the resource as JavaScript; the handler needs 'ft' to choose the cruncher and
             // content type.
             _builder.ConstructQueryString(queryString);
-            queryString["ft"] = "j";
+            queryString[Tokens.FileType] = Tokens.JavaScript;
         }
     }
 }

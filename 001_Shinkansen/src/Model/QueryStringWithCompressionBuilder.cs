@@ -36,10 +36,10 @@ namespace Shinkansen.Model
             switch (_compressionMode)
             {
                 case HttpCompressionMode.Deflate:
-                    queryString["z"] = "d";
+                    queryString[Tokens.Compression] = Tokens.DeflateCompression;
                     break;
                 case HttpCompressionMode.GZip:
-                    queryString["z"] = "g";
+                    queryString[Tokens.Compression] = Tokens.GzipCompression;
                     break;
             }
         }

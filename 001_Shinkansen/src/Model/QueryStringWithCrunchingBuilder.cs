@@ -35,7 +35,7 @@ namespace Shinkansen.Model
             if (_crunch)
             {
                 // The value is "True"; Convert.ToBoolean parses it on the handler side.
-                queryString["c"] = _crunch.ToString();
+                queryString[Tokens.Crunch] = _crunch.ToString();
             }
         }
     }

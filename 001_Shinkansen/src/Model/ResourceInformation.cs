@@ -21,7 +21,7 @@ namespace Shinkansen.Model
             // A missing 't' key or a bad token fails here, before any file is read.
             var qs = new QueryString(queryString);
             string encToken;
-            qs.TryGetValue("t", out encToken);
+            qs.TryGetValue(Tokens.SecureToken, out encToken);
 
             if (String.IsNullOrEmpty(encToken))
                 throw new InvalidOperationException("Missing encrypted token of the resource.");
@@ -50,8 +50,8 @@ namespace Shinkansen.Model
         {
             get
             {
-                return _tokens.ContainsKey("c") &&
-                       Convert.ToBoolean(_tokens["c"]);
+                return _tokens.ContainsKey(Tokens.Crunch) &&
+                       Convert.ToBoolean(_tokens[Tokens.Crunch]);
             }
         }
 
@@ -63,7 +63,7 @@ namespace Shinkansen.Model
         {
             // Indexing throws KeyNotFoundException when 'p' is missing; an empty 'p' yields one
             // empty path.
-            get { return _tokens["p"].Split('|'); }
+            get { return _tokens[Tokens.Path].Split('|'); }
         }
 
         /// <summary>
@@ -84,25 +84,23 @@ namespace Shinkansen.Model
         {
             get
             {
-                if (!_tokens.ContainsKey("z"))
+                if (!_tokens.ContainsKey(Tokens.Compression))
                 {
                     return HttpCompressionMode.None;
                 }
                 else
                 {
-                    string restoredCr = _tokens["z"];
-
-                    switch (restoredCr)
+                    switch (_tokens[Tokens.Compression])
                     {
-                        case "g":
+                        case Tokens.GzipCompression:
                             return HttpCompressionMode.GZip;
-                        case "d":
+                        case Tokens.DeflateCompression:
                             return HttpCompressionMode.Deflate;
                     }
                 }
                 // An unknown 'z' value falls through to here.
                 throw new InvalidOperationException(
-                    String.Format("Unrecognized HTTP compression mode '{0}'.", _tokens["z"]));
+                    String.Format("Unrecognized HTTP compression mode '{0}'.", _tokens[Tokens.Compression]));
             }
         }
 
@@ -117,14 +115,14 @@ namespace Shinkansen.Model
             {
                 // A missing 'ft' throws KeyNotFoundException rather than reaching the default
                 // branch.
-                var type = _tokens["ft"];
+                var type = _tokens[Tokens.FileType];
                 switch (type)
                 {
-                    case "j":
+                    case Tokens.JavaScript:
                         return ResourceType.JavaScript;
-                    case "c":
+                    case Tokens.Css:
                         return ResourceType.Css;
-                    case "i":
+                    case Tokens.Image:
                         return ResourceType.Image;
                     default:
                         throw new InvalidOperationException(

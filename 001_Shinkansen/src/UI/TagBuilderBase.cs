@@ -69,7 +69,7 @@ namespace Shinkansen.UI
                 var qs = new EncryptedQueryString();
                 queryStringBuilder.ConstructQueryString(qs);
 
-                var src = String.Format("{0}?{1}={2}", PathToAxd, "t", qs);
+                var src = String.Format("{0}?{1}={2}", PathToAxd, Tokens.SecureToken, qs);
                 registrationCallback(String.Format(tagFormat, src));
             }
         }

@@ -35,8 +35,6 @@ namespace Shinkansen.Mvc
 
         private string BuildImageTag(QueryString qs)
         {
-            var htmlAttributes = _image.HtmlAttributes;
-
             var tag = new TagBuilder("img");
 
             // The encrypted query string travels as a single "t" parameter to the resource handler
@@ -47,7 +45,7 @@ namespace Shinkansen.Mvc
             tag.MergeAttribute("alt", _image.AltText);
             // MergeAttributes replaces existing values by default, so a "src" or "alt" entry in
             // htmlAttributes overrides the ones set above; a null object adds nothing.
-            tag.MergeAttributes(new RouteValueDictionary(htmlAttributes));
+            tag.MergeAttributes(new RouteValueDictionary(_image.HtmlAttributes));
 
             return tag.ToString(TagRenderMode.SelfClosing);
         }

@@ -31,9 +31,7 @@ namespace Shinkansen.Runtime
             // The token is URL-safe base64 of IV, ciphertext and tag.
             var queryString = base.ToString();
             var encToken = new Cryptography().Encrypt(queryString);
-            var base64encToken = HttpServerUtility.UrlTokenEncode(encToken);
-
-            return base64encToken;
+            return HttpServerUtility.UrlTokenEncode(encToken);
         }
     }
 }

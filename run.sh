@@ -16,7 +16,7 @@ url=http://127.0.0.1:$port
 build() {
     dotnet build -nologo -v q tests/Shinkansen.Tests.csproj
     mkdir -p "$site/bin"
-    cp 002_ShinkansenMvc/bin/Debug/net48/*.dll "$site/bin/"
+    cp ShinkansenMvc/bin/Debug/net48/*.dll "$site/bin/"
 }
 
 start() {
